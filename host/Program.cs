@@ -37,9 +37,6 @@ public static class Program
 				choque.relativeVelocity = new Vector3 (float.Parse (p[1]), 0, 0);
 				coin.SendMessage ("OnCollisionEnter", choque);
 				break;
-			default:
-				Console.WriteLine ("commands: click NAME, escape, wait SECONDS, land N, fall, bump SPEED");
-				break;
 			}
 			Engine.Frame (0);
 			Mostrar ();

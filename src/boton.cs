@@ -23,9 +23,9 @@ public class boton : MonoBehaviour {
 			
 			if(cual == 77){
 				
-				// The computer rival bets only in single-player mode, and only once red has staked
-				// something.
-				if (!Init.twoPlayers && GestorMoney.totalApuestaRed()>0){
+				// The computer rival bets only in single-player mode, only once red has staked
+				// something, and only once a round, so a retried close adds no stakes.
+				if (!Init.twoPlayers && GestorMoney.totalApuestaRed()>0 && GestorMoney.totalApuestaBlue()==0){
 					if(GestorMoney.totalBlue <= 15){
 						float x = GameObject.Find ("Coin").transform.position.x;
 						if (x>=-3.0f && x<=2.4){

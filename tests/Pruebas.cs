@@ -171,13 +171,19 @@ public class Pruebas
 	[Fact]
 	public void BetsStayOpenWhileTheStakesExceedATotal ()
 	{
-		AbrirJuego (true);
+		AbrirJuego (false);
 		GestorMoney.moneyRed[0] = 15;
 		GestorMoney.totalRed = 10;
-		Click ("Apuesta");
+		GestorMoney.totalBlue = 20;
+		for (int i = 0; i < 30; i++) Click ("Apuesta");
 		Assert.True (GestorTablero.apostando);
 		Assert.NotNull (GameObject.Find ("Apuesta"));
 		Assert.False (GameObject.Find ("Coin").rigidbody.useGravity);
+		// A retried close adds none of the computer's stakes, so lowering red's lets the bets close.
+		Assert.InRange (GestorMoney.totalApuestaBlue (), 5, 15);
+		GestorMoney.moneyRed[0] = 10;
+		Click ("Apuesta");
+		Assert.False (GestorTablero.apostando);
 	}
 
 	[Fact]

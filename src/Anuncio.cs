@@ -6,7 +6,7 @@ public class Anuncio : MonoBehaviour
 	void Start ()
 	{
 		// The thread is attached to the Java VM before init makes any Java call.
-		JavaVM.AttachCurrentThread ();
+		AndroidJNI.AttachCurrentThread ();
 		AppbrainPlugin.init ();
 
 	}

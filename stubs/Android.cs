@@ -29,7 +29,7 @@ namespace UnityEngine
 		public AndroidJavaClass (string className) : base (className) {}
 	}
 
-	public static class JavaVM
+	public static class AndroidJNI
 	{
 		public static int AttachCurrentThread () { return 0; }
 	}

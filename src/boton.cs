@@ -58,25 +58,25 @@ public class boton : MonoBehaviour {
 					GameObject.Find("UIRoot/Camera/Anchor/Panel/Apuesta").SetActiveRecursively(false);
 					GameObject.Find("GestorTablero").GetComponent<GestorTablero>().activaMoneda();
 					
-					GameObject[] m = GameObject.FindGameObjectsWithTag("marco");
+					GameObject[] marcos = GameObject.FindGameObjectsWithTag("marco");
 				
-					foreach (GameObject mm in m){
-						mm.GetComponent<UISlicedSprite>().enabled=false;
+					foreach (GameObject marco in marcos){
+						marco.GetComponent<UISlicedSprite>().enabled=false;
 					}
 				
 				
-					GameObject[] b = GameObject.FindGameObjectsWithTag("boton");
+					GameObject[] botones = GameObject.FindGameObjectsWithTag("boton");
 				
-					foreach (GameObject bb in b){
-						int cc = bb.GetComponent<boton>().cual;
+					foreach (GameObject boton in botones){
+						int cc = boton.GetComponent<boton>().cual;
 						// Empty stakes have their label hidden, so only placed bets stay visible.
 						if(cc<7 && GestorMoney.moneyRed[cc]==0){
-							UILabel[] label= bb.GetComponentsInChildren<UILabel>();
+							UILabel[] label= boton.GetComponentsInChildren<UILabel>();
 							label[0].enabled=false;
 						}
 					
 						if(cc>=7 && cc<14 && GestorMoney.moneyBlue[cc-7]==0){
-							UILabel[] label = bb.GetComponentsInChildren<UILabel>();
+							UILabel[] label = boton.GetComponentsInChildren<UILabel>();
 							label[0].enabled=false;
 						}
 					}
